@@ -50,9 +50,9 @@ public class GameOver : MonoBehaviour {
     void GameStatus(){
         Debug.Log(PlayerPrefs.GetString("GameOver"));
         if(PlayerPrefs.GetString("GameOver").Contains("LevelComplete")){
-            // The next level is unlocked only when the highest unlocked level is beaten; replaying
-            // an older level unlocks nothing.
-            if(PlayerPrefs.GetInt("LevelID") == PlayerPrefs.GetInt("UnlockedLevel")){
+            // The next level is unlocked only when the highest unlocked level is beaten, and never
+            // past the last level (15); replaying an older level unlocks nothing.
+            if(PlayerPrefs.GetInt("LevelID") == PlayerPrefs.GetInt("UnlockedLevel") && PlayerPrefs.GetInt("UnlockedLevel") < 15){
                 PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
             }
             audiosource.PlayOneShot(levelCompleteSound);

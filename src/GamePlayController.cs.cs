@@ -28,7 +28,7 @@ public class GamePlayController : MonoBehaviour {
 			Time.timeScale = 0f;
 		}
 
-		SetPlayerMaterials(PlayerPrefs.GetInt ("BodyId"),PlayerPrefs.GetInt ("PropsId"));
+		SetPlayerMaterials(PlayerPrefs.GetInt ("BodyId", 1),PlayerPrefs.GetInt ("PropsId", 1));
 	}
 	void SetPlayerMaterials(int _bodyId, int _propsId)
 	{
