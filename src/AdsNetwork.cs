@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 
 using Chartboost = ChartboostSDK.Chartboost;
-using Reward = ChartboostSDK.CBLocation;
+using CBLocation = ChartboostSDK.CBLocation;
 
 using GoogleMobileAds.Api;
 using StartApp;
@@ -106,14 +106,14 @@ public class AdsNetwork : MonoBehaviour
     void CacheChartboostInterstitial()
     {
         // Cache the Interstitial Ad
-        Chartboost.cacheInterstitial(Reward.HomeScreen);
+        Chartboost.cacheInterstitial(CBLocation.HomeScreen);
     }
 
     // Initializing the Chartboost RewardedVideo Ads
     void CacheChartboostRewardedVideo()
     {
         // Cache the Rewarded Video Ad
-        Chartboost.cacheRewardedVideo(Reward.HomeScreen);
+        Chartboost.cacheRewardedVideo(CBLocation.HomeScreen);
     }
 
     // Setting up the chartboost delegate method
@@ -326,9 +326,9 @@ public class AdsNetwork : MonoBehaviour
                         Advertisement.Show();
                     }
                     //chartboost
-                    else if (Chartboost.hasInterstitial(Reward.HomeScreen))
+                    else if (Chartboost.hasInterstitial(CBLocation.HomeScreen))
                     {
-                        Chartboost.showInterstitial(Reward.HomeScreen);
+                        Chartboost.showInterstitial(CBLocation.HomeScreen);
                     }
                     //admob
                     else if (admobInterstitial.IsLoaded())
@@ -353,9 +353,9 @@ public class AdsNetwork : MonoBehaviour
                 else if (priority.Equals("chartboost"))
                 {
                     //chartboost
-                    if (Chartboost.hasInterstitial(Reward.HomeScreen))
+                    if (Chartboost.hasInterstitial(CBLocation.HomeScreen))
                     {
-                        Chartboost.showInterstitial(Reward.HomeScreen);
+                        Chartboost.showInterstitial(CBLocation.HomeScreen);
                     }
                     //unity
                     else if (Advertisement.IsReady())
@@ -393,9 +393,9 @@ public class AdsNetwork : MonoBehaviour
                         Advertisement.Show();
                     }
                     //chartboost
-                    else if (Chartboost.hasInterstitial(Reward.HomeScreen))
+                    else if (Chartboost.hasInterstitial(CBLocation.HomeScreen))
                     {
-                        Chartboost.showInterstitial(Reward.HomeScreen);
+                        Chartboost.showInterstitial(CBLocation.HomeScreen);
                     }
                     // adcolony
                     else if (adcolonyAd1 != null)
@@ -424,9 +424,9 @@ public class AdsNetwork : MonoBehaviour
                         Advertisement.Show();
                     }
                     //chartboost
-                    else if (Chartboost.hasInterstitial(Reward.HomeScreen))
+                    else if (Chartboost.hasInterstitial(CBLocation.HomeScreen))
                     {
-                        Chartboost.showInterstitial(Reward.HomeScreen);
+                        Chartboost.showInterstitial(CBLocation.HomeScreen);
                     }
                     //admob
                     else if (admobInterstitial.IsLoaded())
@@ -456,9 +456,9 @@ public class AdsNetwork : MonoBehaviour
                         Advertisement.Show();
                     }
                     //chartboost
-                    else if (Chartboost.hasInterstitial(Reward.HomeScreen))
+                    else if (Chartboost.hasInterstitial(CBLocation.HomeScreen))
                     {
-                        Chartboost.showInterstitial(Reward.HomeScreen);
+                        Chartboost.showInterstitial(CBLocation.HomeScreen);
                     }
                     //admob
                     else if (admobInterstitial.IsLoaded())
@@ -494,9 +494,9 @@ public class AdsNetwork : MonoBehaviour
                     Advertisement.Show("rewardedVideo", unityOptions);
                 }
                 //chartboost
-                else if (Chartboost.hasRewardedVideo(Reward.HomeScreen))
+                else if (Chartboost.hasRewardedVideo(CBLocation.HomeScreen))
                 {
-                    Chartboost.showRewardedVideo(Reward.HomeScreen);
+                    Chartboost.showRewardedVideo(CBLocation.HomeScreen);
                 }
                 //adcolony
                 else if (adcolonyAd2 != null)
@@ -507,9 +507,9 @@ public class AdsNetwork : MonoBehaviour
             else if (priority.Equals("chartboost"))
             {
                 //chartboost
-                if (Chartboost.hasRewardedVideo(Reward.HomeScreen))
+                if (Chartboost.hasRewardedVideo(CBLocation.HomeScreen))
                 {
-                    Chartboost.showRewardedVideo(Reward.HomeScreen);
+                    Chartboost.showRewardedVideo(CBLocation.HomeScreen);
                 }
                 //unity
                 else if (Advertisement.IsReady("rewardedVideo"))
@@ -537,9 +537,9 @@ public class AdsNetwork : MonoBehaviour
                     Advertisement.Show("rewardedVideo", unityOptions);
                 }
                 //chartboost
-                else if (Chartboost.hasRewardedVideo(Reward.HomeScreen))
+                else if (Chartboost.hasRewardedVideo(CBLocation.HomeScreen))
                 {
-                    Chartboost.showRewardedVideo(Reward.HomeScreen);
+                    Chartboost.showRewardedVideo(CBLocation.HomeScreen);
                 }
             }
         }
@@ -561,7 +561,7 @@ public class AdsNetwork : MonoBehaviour
     }
 
     // When player gets a reward from the Chartboost Rewarded Video
-    static void HandleChartboostVideoReward(Reward location, int reward)
+    static void HandleChartboostVideoReward(CBLocation location, int reward)
     {
         //calling the callback
         if(IncentiveAdReward != null) {
